@@ -238,6 +238,7 @@ namespace xWidgets
             Source s = source.Find(x => x.item == itm);
             if (s != null )
             {
+                source.Remove(s);
                 lb_From.Items.Remove(itm);
             }
         }

@@ -104,24 +104,24 @@ namespace xWidgets
             switch (DateFormat.ToUpper())
             {
                 case "MM/DD/YYYY":
-                    g.ShortDatePattern = "MM/DD/YYYY";
+                    g.ShortDatePattern = "MM/dd/yyyy";
                     this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
                     // The message comes from DateError's last error rather than from IsValidDate's
                     // result, so it is read right after the call.
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "DD/MM/YYYY":
-                    g.ShortDatePattern = "DD/MM/YYYY";
+                    g.ShortDatePattern = "dd/MM/yyyy";
                     this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/MM/DD":
-                    g.ShortDatePattern = "YYYY/MM/DD";
+                    g.ShortDatePattern = "yyyy/MM/dd";
                     this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/DD/MM":
-                    g.ShortDatePattern = "YYYY/DD/MM";
+                    g.ShortDatePattern = "yyyy/dd/MM";
                     this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
