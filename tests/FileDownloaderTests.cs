@@ -45,7 +45,7 @@ public class FileDownloaderTests : IDisposable
     }
 
     // A caller's SynchronizationContext that runs each posted callback at once, inside itself.
-    class RecordingContext : SynchronizationContext
+    class InlineContext : SynchronizationContext
     {
         public override void Post(SendOrPostCallback d, object state)
         {
@@ -58,7 +58,7 @@ public class FileDownloaderTests : IDisposable
 
     async Task<bool> Download(string path, List<Downloader.State> states, CancellationTokenSource cancel)
     {
-        var context = new RecordingContext();
+        var context = new InlineContext();
         SynchronizationContext.SetSynchronizationContext(context);
         try
         {
