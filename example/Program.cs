@@ -23,8 +23,6 @@ static class Program
         var options = CommandLineParse.ParseCmdLine(args, "-");
         if (options.ContainsKey("url"))
         {
-            // A console has no SynchronizationContext; progress is posted to the default one.
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             bool done = new Downloader().StartDownload(options["url"], options["to"], CancellationToken.None, TimeSpan.FromMinutes(1),
                 (state, received, total) => Console.WriteLine("{0} {1}/{2}", state, received, total)).Result;
             Thread.Sleep(100); // lets the last progress line, posted to the pool, print first

@@ -56,6 +56,10 @@ public class DateBoxTests
         box.Text = "31/02/2020";
         form.ValidateChildren();
         Assert.Equal("Invalid date", box.ValidationError);
+
+        var unset = new ExMaskedTextBox();
+        Ui.Show(unset).ValidateChildren();
+        Assert.Null(unset.ValidationError);
     }
 
     [Fact]

@@ -11,7 +11,8 @@ public class EntryBoxTests
     {
         var box = new numericTextBox();
 
-        Assert.Equal("12", Ui.Type(box, "1a-2"));
+        Assert.Equal(HorizontalAlignment.Right, box.TextAlign);
+        Assert.Equal("12", Ui.Type(box, "1a-.%'2"));
         Assert.Equal(12, box.Value);
         var back = new KeyPressEventArgs('\b');
         Ui.Raise(box, "OnKeyPress", back);
@@ -21,22 +22,39 @@ public class EntryBoxTests
     [Fact]
     public void AgeTextBoxTakesDigitsThenOneUnit()
     {
-        Assert.Equal("12y", Ui.Type(new ageTextBox(), "12yd3"));
+        var box = new ageTextBox();
+        Assert.Equal(HorizontalAlignment.Right, box.TextAlign);
+        Assert.Equal("12y", Ui.Type(box, "1x-2yd3"));
         Assert.Equal("", Ui.Type(new ageTextBox(), "m"));
     }
 
     [Fact]
-    public void AgeTextBoxDeleteOfTheUnitLetsAnotherBeTyped()
+    public void AgeTextBoxDeleteOrBackspaceOfTheUnitLetsAnotherBeTyped()
     {
         var box = new ageTextBox();
+        var keys = 0;
+        box.KeyDown += (s, e) => keys++;
         Ui.Show(box);
         Ui.Type(box, "40m");
 
         box.Select(2, 0);
         Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Delete));
         box.Text = "40";
-
         Assert.Equal("40d", Ui.Type(box, "d"));
+
+        box.Select(3, 0);
+        Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Back));
+        box.Text = "40";
+        Assert.Equal("40h", Ui.Type(box, "h"));
+
+        foreach (int caret in new[] { 3, 2, 1 })
+        {
+            box.Select(caret, 0);
+            Ui.Raise(box, "OnKeyDown", new KeyEventArgs(Keys.Back));
+            box.Text = box.Text.Remove(caret - 1);
+        }
+        Assert.Equal("", Ui.Type(box, "y"));
+        Assert.Equal(5, keys);
     }
 
     [Fact]

@@ -104,4 +104,30 @@ public class FileDownloaderTests : IDisposable
 
         Assert.Equal(new[] { Downloader.State.Downloading, Downloader.State.Cancelled }, states.ToArray());
     }
+
+    [Fact]
+    public async Task SavesToABareFileNameAndPostsCompleteWithNoContext()
+    {
+        // As from a console program: no SynchronizationContext, and a file name with no folder.
+        SynchronizationContext.SetSynchronizationContext(null);
+        var complete = new TaskCompletionSource<long>();
+        string was = Environment.CurrentDirectory;
+        Environment.CurrentDirectory = Directory.CreateDirectory(Path.GetDirectoryName(target)).FullName;
+        try
+        {
+            Assert.True(await new Downloader().StartDownload(prefix + "file", "file.bin", CancellationToken.None, TimeSpan.FromSeconds(10), (state, received, total) =>
+            {
+                if (state == Downloader.State.Complete)
+                    complete.SetResult(received);
+            }));
+        }
+        finally
+        {
+            Environment.CurrentDirectory = was;
+        }
+
+        Assert.True(complete.Task.Wait(TimeSpan.FromSeconds(10)));
+        Assert.Equal(served.Length, complete.Task.Result);
+        Assert.Equal(served, File.ReadAllBytes(target));
+    }
 }

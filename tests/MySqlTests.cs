@@ -35,7 +35,7 @@ public class MySqlTests
     }
 
     [Fact]
-    public void AFailingStatementSetsTheError()
+    public void AFailingStatementSetsTheErrorAndTheNextGoodOneClearsIt()
     {
         var db = new xMySql(Connection);
 
@@ -43,10 +43,14 @@ public class MySqlTests
         Assert.True(db.dbError);
         Assert.Contains("SELEKT 1", db.dbstrError);
 
-        db.dbError = false;
+        Assert.Single(db.dtQuery("SELECT 1").Rows);
+        Assert.False(db.dbError);
+
         db.dtQuery("SELECT * FROM no_such_table");
         Assert.True(db.dbError);
         Assert.StartsWith("Error Quering Database", db.dbstrError);
+        Assert.True(db.NonQuery("DO 1"));
+        Assert.False(db.dbError);
         db.Disconnect();
     }
 

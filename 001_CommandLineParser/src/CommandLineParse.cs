@@ -15,11 +15,10 @@ namespace CommandLineParser
             xParamDictionary dictionary = new xParamDictionary();
             foreach (string s in args)
             {
-                // Arguments without the marker add nothing.
-                if (s.Contains(delimiter_))
+                // Arguments that do not start with the marker add nothing.
+                if (s.StartsWith(delimiter_))
                 {
-                    // Strips as many leading characters as the marker has, so the marker is
-                    // expected at the start of the argument.
+                    // Strips the marker from the start of the argument.
                     var line = s.Substring(delimiter_.Length).Trim();
                     if (line.Contains("="))
                     {

@@ -22,8 +22,9 @@ namespace FileDownloader
 		public async Task<bool> StartDownload(string from_, string saveTo_, CancellationToken cancelToken_, TimeSpan timeout_, Action<State, long, long> progress_)
 		{
 			// Captured before the first ConfigureAwait(false), because later code may run on a
-			// pool thread and every progress Post must reach the caller's context.
-			var sc = SynchronizationContext.Current;
+			// pool thread and every progress Post must reach the caller's context. A caller with no
+			// context, such as a console program, gets its progress on the thread pool.
+			var sc = SynchronizationContext.Current ?? new SynchronizationContext();
 
 			// download file
 			using (var http = new System.Net.Http.HttpClient())
@@ -31,7 +32,7 @@ namespace FileDownloader
 				http.Timeout = timeout_;
 				// ResponseHeadersRead returns once headers arrive, so the body is streamed in
 				// chunks below rather than buffered whole in memory.
-				var resp = await http.SendAsync(new HttpRequestMessage(HttpMethod.Get, from_), HttpCompletionOption.ResponseHeadersRead, cancelToken_).ConfigureAwait(false);
+				using var resp = await http.SendAsync(new HttpRequestMessage(HttpMethod.Get, from_), HttpCompletionOption.ResponseHeadersRead, cancelToken_).ConfigureAwait(false);
 				if (!resp.IsSuccessStatusCode) return false;
 				var bytesTotal = resp.Content.Headers.ContentLength ?? 0;
 				// A missing or zero Content-Length counts as failure, since progress needs a known
@@ -43,8 +44,8 @@ namespace FileDownloader
 				var bytes = new Byte[81920];
 
 				// save to disk
-				var contentStream = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false);
-				Directory.CreateDirectory(Path.GetDirectoryName(saveTo_));
+				using var contentStream = await resp.Content.ReadAsStreamAsync().ConfigureAwait(false);
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(saveTo_)));
 				using (var fs = new FileStream(saveTo_, FileMode.Create, FileAccess.Write))
 				{
 					var bytesRead = 0;

@@ -85,6 +85,7 @@ namespace MySql19
             var dt = new DataTable();
             var da = new MySqlDataAdapter();
             command.CommandText = qString;
+            dbError = false;
             try
             {
                 // The shared command is reused, so any parameters left from an earlier call still
@@ -106,6 +107,7 @@ namespace MySql19
         public bool NonQuery(string query)
         {
             command.CommandText = query;
+            dbError = false;
 
             try
             {

@@ -59,8 +59,8 @@ namespace xWidgets
         private void MaskedTextBoxDate_Validating(object sender, CancelEventArgs e)
         {
             System.Globalization.DateTimeFormatInfo g = new System.Globalization.DateTimeFormatInfo();
-            // DateFormat must be set before the control validates; ToUpper on null throws here.
-            switch (DateFormat.ToUpper())
+            // With no DateFormat set, no case matches and ValidationError stays as it was.
+            switch (DateFormat?.ToUpper())
             {
                 case "MM/DD/YYYY":
                     // The upper-case format name maps to a .NET pattern using dd, MM and yyyy. Any

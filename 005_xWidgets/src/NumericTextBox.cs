@@ -30,14 +30,15 @@ namespace xWidgets
 
         public numericTextBox()
         {
+            base.TextAlign = HorizontalAlignment.Right;
         }
 
         #endregion
         #region TextAlign
 
         /// <summary>
-        /// DefaultValue only tells the designer which value it need not serialize; it does not set
-        /// the alignment.
+        /// DefaultValue only tells the designer which value it need not serialize; the constructor
+        /// sets the alignment to match.
         /// </summary>
         [DefaultValue(HorizontalAlignment.Right)]
         new public HorizontalAlignment TextAlign
@@ -144,8 +145,9 @@ namespace xWidgets
             #region special key
 
             // Editing keys return before the length check, so backspace still works when the box
-            // is full.
-            if (IsSpecialKey(key))
+            // is full. Only control characters count: '.', '%' and '\'' share the codes of Delete,
+            // Left and Right.
+            if (char.IsControl(e.KeyChar) && IsSpecialKey(key))
                 return;
 
             #endregion
@@ -176,8 +178,7 @@ namespace xWidgets
         private bool IsNumber(Keys key)
         {
             if
-                ((key < Keys.D0 || key > Keys.D9) &&
-                 (key < Keys.NumPad0 || key > Keys.NumPad9))
+                (key < Keys.D0 || key > Keys.D9)
                 return false;
 
             return true;

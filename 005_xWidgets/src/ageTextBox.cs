@@ -21,13 +21,14 @@ namespace xWidgets
         /// <summary>
         /// These two flags, not Text, decide what OnKeyPress accepts. _decKeyPressed is set once a
         /// digit is typed. _ModifierKeyPressed is set once a unit letter is accepted. Only
-        /// C1EditorInitialize and some Delete cases reset them.
+        /// C1EditorInitialize and some Delete and Backspace cases reset them.
         /// </summary>
         private bool _decKeyPressed = false;
         private bool _ModifierKeyPressed = false;
 
         public ageTextBox()
         {
+            base.TextAlign = HorizontalAlignment.Right;
         }
 
         /// <summary>
@@ -109,15 +110,24 @@ namespace xWidgets
         /// <param name="e"></param>
         protected override void OnKeyDown(KeyEventArgs e)
         {
+            base.OnKeyDown(e);
             int currentpos = this.SelectionStart;
             int len = this.Text.Length;
 
             switch (e.KeyCode)
             {
                 #region Cases
-                // These keys pass through without touching the flags, so Backspace over a unit
-                // letter leaves _ModifierKeyPressed set.
                 case  System.Windows.Forms.Keys.Back:
+                {
+                    // Backspace erases the selection, or else the character before the caret.
+                    string gone = this.SelectionLength > 0 ? this.SelectedText : (currentpos > 0 ? this.Text.Substring(currentpos - 1, 1) : "");
+                    if (gone.Length == len)
+                        _decKeyPressed = false;
+                    if (gone.ToUpper().IndexOfAny(new[] { 'Y', 'M', 'D', 'H' }) >= 0)
+                        _ModifierKeyPressed = false;
+                    break;
+                }
+                // These keys pass through without touching the flags.
                 case  System.Windows.Forms.Keys.Return:
                 case  System.Windows.Forms.Keys.ShiftKey:
                 case System.Windows.Forms.Keys.Left:
@@ -212,6 +222,9 @@ namespace xWidgets
                             break;
                     }
                 }
+                // Any other letter or symbol is refused; control characters such as Backspace pass.
+                else if (!char.IsControl(e.KeyChar))
+                    e.Handled = true;
             }
         }
         protected override void OnLeave(EventArgs e)
@@ -226,7 +239,7 @@ namespace xWidgets
 
         private bool IsNumber(Keys key)
         {
-            if ((key < Keys.D0 || key > Keys.D9) && ((key < Keys.NumPad0 || key > Keys.NumPad9)))
+            if (key < Keys.D0 || key > Keys.D9)
                 return false;
             else
                 return true;
