@@ -123,8 +123,9 @@ namespace xWidgets
                     string gone = this.SelectionLength > 0 ? this.SelectedText : (currentpos > 0 ? this.Text.Substring(currentpos - 1, 1) : "");
                     if (gone.Length == len)
                         _decKeyPressed = false;
-                    if (gone.ToUpper().IndexOfAny(new[] { 'Y', 'M', 'D', 'H' }) >= 0)
-                        _ModifierKeyPressed = false;
+                    foreach (char c in gone)
+                        if (IsLetter((Keys)char.ToUpper(c)))
+                            _ModifierKeyPressed = false;
                     break;
                 }
                 // These keys pass through without touching the flags.
