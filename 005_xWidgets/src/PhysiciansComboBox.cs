@@ -88,8 +88,7 @@ namespace xWidgets
 
             else
             {
-                var index_ = filteredList.IndexOf(_sender);
-                this.SelectedIndex = index_;
+                this.SelectedIndex = filteredList.IndexOf(_sender);
             }
         }
 

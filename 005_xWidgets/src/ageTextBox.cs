@@ -158,7 +158,6 @@ namespace xWidgets
                             _decKeyPressed = false;
                     }
 
-                    string sel = this.SelectedText;
                     // Otherwise the unit flag is cleared when the selected text holds a unit
                     // letter.
                     if (this.SelectedText.ToUpper().Contains("Y") == true ||
@@ -178,8 +177,6 @@ namespace xWidgets
             // KeyPress subscribers run before this filter, and the flags are still updated after
             // them.
             base.OnKeyPress(e);
-
-            int len = this.Text.Length;
 
             // The upper-cased char is read as a Keys value: '5' gives Keys.D5 and 'y' gives
             // Keys.Y.

@@ -102,9 +102,8 @@ namespace xWidgets
                     // The previous selection may now be filtered out, so the selection is cleared.
                     this.SelectedIndex = -1;
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    bool bx = true;
                 }
             }
         }
@@ -119,9 +118,8 @@ namespace xWidgets
                 if (index < 0) return;
                 this.SelectedIndex = index;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                bool bx = true;
             }
         }
     }
@@ -223,7 +221,6 @@ namespace xWidgets
             {
                 int intValItem;
                 // A value is ticked only if it appears exactly once in the given list.
-                List<int> objValues = value;
                 PropertyDescriptor descriptor = null;
 
                 PropertyDescriptorCollection properties = this.DataManager.GetItemProperties();
@@ -237,8 +234,8 @@ namespace xWidgets
                         object selectedData = this.DataManager.List[i];
 
                         intValItem = Convert.ToInt32(descriptor.GetValue(selectedData).ToString());
-                        int dl = objValues.Where(c => c == intValItem).Count();
-                        if (dl == 1)
+                        int occurrences = value.Where(c => c == intValItem).Count();
+                        if (occurrences == 1)
                             SetItemCheckState(i, CheckState.Checked);
                         else
                             SetItemCheckState(i, CheckState.Unchecked);
