@@ -173,19 +173,19 @@ namespace xWidgets
 
             // Items are cast to string; every public add method stores strings, so the cast holds
             // for items added through them.
-            myCancelEventArgs ex1 = new myCancelEventArgs { item = (string)item };
+            myCancelEventArgs beforeArgs = new myCancelEventArgs { item = (string)item };
             // BeforeAddToDestination runs before anything changes, so setting Cancel leaves both
             // lists as they were. OnAddToDestination runs only after the move.
             if (BeforeAddToDestination != null)
             {
-                BeforeAddToDestination(this, ex1);
-                if (ex1.Cancel)
+                BeforeAddToDestination(this, beforeArgs);
+                if (beforeArgs.Cancel)
                     return;
             }
             Add((string)item);
-            myEventArgs ex2 = new myEventArgs { item = (string)item };
+            myEventArgs afterArgs = new myEventArgs { item = (string)item };
             if (OnAddToDestination != null)
-                OnAddToDestination(this, ex2);
+                OnAddToDestination(this, afterArgs);
             return;
         }
         private void Add(string item)
@@ -220,17 +220,17 @@ namespace xWidgets
             object item = lb_To.SelectedItem  ;
             if (item == null )
                 return;
-            myCancelEventArgs ex1 = new myCancelEventArgs { item = (string)item };
+            myCancelEventArgs beforeArgs = new myCancelEventArgs { item = (string)item };
             if (BeforeRemoveFromDestination != null)
             {
-                BeforeRemoveFromDestination(this, ex1);
-                if (ex1.Cancel)
+                BeforeRemoveFromDestination(this, beforeArgs);
+                if (beforeArgs.Cancel)
                     return;
             }
             Remove((string)item);
-            myEventArgs ex2 = new myEventArgs { item = (string)item };
+            myEventArgs afterArgs = new myEventArgs { item = (string)item };
             if (OnRemoveFromDestination != null)
-                OnRemoveFromDestination(this, ex2);
+                OnRemoveFromDestination(this, afterArgs);
             return;
         }
         private void RemoveFromSource(string itm)

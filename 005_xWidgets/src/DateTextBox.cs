@@ -97,32 +97,32 @@ namespace xWidgets
             // With no format set, nothing is checked and ValidationError keeps its last value.
             if (DateFormat == null)
                 return;
-            System.Globalization.DateTimeFormatInfo g = new System.Globalization.DateTimeFormatInfo();
+            System.Globalization.DateTimeFormatInfo formatInfo = new System.Globalization.DateTimeFormatInfo();
             // Only these four formats are checked; any other format leaves ValidationError
             // unchanged. e.Cancel is never set, so focus always leaves; callers must read
             // ValidationError.
             switch (DateFormat.ToUpper())
             {
                 case "MM/DD/YYYY":
-                    g.ShortDatePattern = "MM/dd/yyyy";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "MM/dd/yyyy";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     // The message comes from DateError's last error rather than from IsValidDate's
                     // result, so it is read right after the call.
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "DD/MM/YYYY":
-                    g.ShortDatePattern = "dd/MM/yyyy";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "dd/MM/yyyy";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/MM/DD":
-                    g.ShortDatePattern = "yyyy/MM/dd";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "yyyy/MM/dd";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/DD/MM":
-                    g.ShortDatePattern = "yyyy/dd/MM";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "yyyy/dd/MM";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
             }

@@ -129,14 +129,14 @@ namespace xWidgets
             // space kept.
             if (DateTimeFormat == null || DateTimeFormat.Length < 10)
                 return;
-            System.Globalization.DateTimeFormatInfo g = new System.Globalization.DateTimeFormatInfo();
-            g.ShortDatePattern = DateTimeFormat.Substring(0, 10);
-            g.ShortTimePattern = DateTimeFormat.Substring(10);
+            System.Globalization.DateTimeFormatInfo formatInfo = new System.Globalization.DateTimeFormatInfo();
+            formatInfo.ShortDatePattern = DateTimeFormat.Substring(0, 10);
+            formatInfo.ShortTimePattern = DateTimeFormat.Substring(10);
             // MaxYears is passed where DateTextBox passes a fixed 120. It is 0 unless set.
-            this.IsValidDate(g,m_MaxYears, AllowFuture, AllowEmptyDate);
+            this.IsValidDate(formatInfo,m_MaxYears, AllowFuture, AllowEmptyDate);
             // The date message is read before IsValidTime runs, so both messages are kept.
             string date = DateError.GetLastDateError();
-            this.IsValidTime(g, AllowEmptyTime);
+            this.IsValidTime(formatInfo, AllowEmptyTime);
             // This result is never empty: with no message from either check it is a single space.
             ValidationError = date + " " + TimeError.GetLastTimeError();
         }

@@ -58,30 +58,30 @@ namespace xWidgets
         
         private void MaskedTextBoxDate_Validating(object sender, CancelEventArgs e)
         {
-            System.Globalization.DateTimeFormatInfo g = new System.Globalization.DateTimeFormatInfo();
+            System.Globalization.DateTimeFormatInfo formatInfo = new System.Globalization.DateTimeFormatInfo();
             // With no DateFormat set, no case matches and ValidationError stays as it was.
             switch (DateFormat?.ToUpper())
             {
                 case "MM/DD/YYYY":
                     // The upper-case format name maps to a .NET pattern using dd, MM and yyyy. Any
                     // other name leaves ValidationError unchanged.
-                    g.ShortDatePattern = "MM/dd/yyyy";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "MM/dd/yyyy";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "DD/MM/YYYY":
-                    g.ShortDatePattern = "dd/MM/yyyy";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "dd/MM/yyyy";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/MM/DD":
-                    g.ShortDatePattern = "yyyy/MM/dd";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "yyyy/MM/dd";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
                 case "YYYY/DD/MM":
-                    g.ShortDatePattern = "yyyy/dd/MM";
-                    this.IsValidDate(g, 120, AllowFuture, AllowEmpty);
+                    formatInfo.ShortDatePattern = "yyyy/dd/MM";
+                    this.IsValidDate(formatInfo, 120, AllowFuture, AllowEmpty);
                     ValidationError = DateError.GetLastDateError();
                     break;
             }

@@ -81,14 +81,14 @@ namespace xWidgets
         {
             // Only the current filtered list is searched, so a physician outside the chosen
             // location clears the selection.
-            PHYSICIANS _sender = filteredList.Find(p => p.PhysicianId == id_);
+            PHYSICIANS physician = filteredList.Find(p => p.PhysicianId == id_);
 
-            if (_sender == null)
+            if (physician == null)
                 this.SelectedIndex = -1; 
 
             else
             {
-                this.SelectedIndex = filteredList.IndexOf(_sender);
+                this.SelectedIndex = filteredList.IndexOf(physician);
             }
         }
 

@@ -77,28 +77,28 @@ namespace xWidgets
                     DataTable dt = ds.Tables["PhyToLoc"];
                     // DataSource must be a BindingSource over a DataSet that has a "PhyToLoc"
                     // table with LocID and PhyID columns.
-                    DataRow[] drv = dt.Select("LocID = '" + location_.ToString() + "'");
+                    DataRow[] links = dt.Select("LocID = '" + location_.ToString() + "'");
 
                     // A location with no linked physicians returns here and keeps whatever filter
                     // is already applied.
-                    if (drv.Length == 0) return;
+                    if (links.Length == 0) return;
 
-                    string s = string.Empty;
+                    string filter = string.Empty;
                     // Builds an IN list of the linked physician IDs; rows with PhyID 3 and 7 give
                     // "ID IN('3','7')".
-                    foreach (DataRow dr in drv)
+                    foreach (DataRow dr in links)
                     {
-                        if (s == string.Empty)
+                        if (filter == string.Empty)
                         {
-                            s = string.Format("ID IN('{0}'", dr["PhyID"]);
+                            filter = string.Format("ID IN('{0}'", dr["PhyID"]);
                         }
                         else
                         {
-                            s = string.Format("{0},'{1}'", s, dr["PhyID"]);
+                            filter = string.Format("{0},'{1}'", filter, dr["PhyID"]);
                         }
                     }
-                    s = s + ")";
-                    bs.Filter = s;
+                    filter = filter + ")";
+                    bs.Filter = filter;
                     // The previous selection may now be filtered out, so the selection is cleared.
                     this.SelectedIndex = -1;
                 }
