@@ -92,13 +92,13 @@ static class Program
         var location = new LocationComboBoxEx { DataSource = new BindingSource(data, "Locations"), DisplayMember = "Name", Width = 200 };
         var physician = new PhysicianComboBoxEx { DataSource = new BindingSource(data, "Physicians"), DisplayMember = "Name", Width = 200 };
         var generic = new GenericComboBoxEx { DataSource = new BindingSource(data, "Physicians"), DisplayMember = "Name", FieldIdx = "ID", Width = 200 };
-        var physicians2 = new PhysiciansComboBox { Width = 200 };
-        physicians2.initialize(list, "Name", "PhysicianId", "40;160");
+        var physicianList = new PhysiciansComboBox { Width = 200 };
+        physicianList.initialize(list, "Name", "PhysicianId", "40;160");
         location.SelectedValueChanged += (s, e) =>
         {
             int id = location.SelectedRow == null ? -1 : (int)location.SelectedRow["ID"];
             physician.Filter(id);
-            physicians2.Filter(id);
+            physicianList.Filter(id);
         };
         var items = new AddRemoveItems();
         items.initializeControl("Available", "Chosen", "Physicians to notify");
@@ -111,7 +111,7 @@ static class Program
 
         add("Location", location, null);
         add("Physician (ComboBoxEx)", physician, null);
-        add("Physician (list)", physicians2, null);
+        add("Physician (list)", physicianList, null);
         add("Any physician", generic, null);
         add("Date (MM/DD/YYYY)", date, error(date, () => date.ValidationError));
         add("Date (DD/MM/YYYY)", dateEx, error(dateEx, () => dateEx.ValidationError));
