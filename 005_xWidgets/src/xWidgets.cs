@@ -173,7 +173,7 @@ namespace xWidgets
                 // Assigning DataSource can reset DisplayMember, so the earlier value is put back
                 // afterwards.
                 String oldDisplayMember = this.DisplayMember;
-                ((System.Windows.Forms.ListControl)this).DataSource = value;
+                base.DataSource = value;
                 if (oldDisplayMember != this.DisplayMember)
                 {
                     this.DisplayMember = oldDisplayMember;
